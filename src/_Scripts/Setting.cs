@@ -1,0 +1,5 @@
+public class Setting
+{
+	// the arena being played
+	public static int currentArena;
+}
