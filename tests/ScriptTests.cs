@@ -1,3 +1,5 @@
+using System;
+using System.Text;
 using UnityEngine;
 using Xunit;
 using Numerics = System.Numerics;
@@ -46,6 +48,7 @@ public class ScriptTests
 		Assert.Equal(-0.1f, Security.unSecFloat(Security.secFloat(-0.1f)));
 		string hidden = Security.secString("Ballspiel ß 球");
 		Assert.DoesNotContain("Ball", hidden);
+		Assert.NotEqual(Convert.ToBase64String(Encoding.UTF8.GetBytes("Ballspiel ß 球")), hidden);
 		Assert.Equal("Ballspiel ß 球", Security.unSecString(hidden));
 	}
 
