@@ -71,18 +71,14 @@ public class CamFollow : MonoBehaviour
 	{
 		if (goStart)
 		{
-			Vector3 start2 = thisTransform.position;
 			Vector3 end = start.position;
-			start2 = Vector3.Lerp(start2, end, Time.deltaTime * 5);
-			thisTransform.position = start2;
+			thisTransform.position = Vector3.Lerp(thisTransform.position, end, Time.deltaTime * 5);
 		}
 
 		if (followBall)
 		{
-			Vector3 start2 = thisTransform.position;
 			Vector3 end = location.position;
-			start2 = Vector3.Lerp(start2, end, Time.deltaTime * 1.1f);
-			thisTransform.position = start2;
+			thisTransform.position = Vector3.Lerp(thisTransform.position, end, Time.deltaTime * 1.1f);
 		}
 
 		if (followPlayer)
@@ -93,10 +89,8 @@ public class CamFollow : MonoBehaviour
 
 		if (followBlocker)
 		{
-			Vector3 start2 = thisTransform.position;
 			Vector3 end = back.position;
-			start2 = Vector3.Lerp(start2, end, Time.deltaTime * 1.1f);
-			thisTransform.position = start2;
+			thisTransform.position = Vector3.Lerp(thisTransform.position, end, Time.deltaTime * 1.1f);
 		}
 
 		if (followBall || followPlayer)
