@@ -34,10 +34,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				int se = PlayerPrefs.GetInt(key);
-				SetInt(key, se);
+				int plainVal = PlayerPrefs.GetInt(key);
+				SetInt(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return def;
@@ -53,10 +53,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				int se = PlayerPrefs.GetInt(key);
-				SetInt(key, se);
+				int plainVal = PlayerPrefs.GetInt(key);
+				SetInt(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return 0;
@@ -72,10 +72,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				float se = PlayerPrefs.GetFloat(key);
-				SetFloat(key, se);
+				float plainVal = PlayerPrefs.GetFloat(key);
+				SetFloat(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return def;
@@ -91,10 +91,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				float se = PlayerPrefs.GetFloat(key);
-				SetFloat(key, se);
+				float plainVal = PlayerPrefs.GetFloat(key);
+				SetFloat(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return 0;
@@ -110,10 +110,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				string se = PlayerPrefs.GetString(key);
-				SetString(key, se);
+				string plainVal = PlayerPrefs.GetString(key);
+				SetString(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return def;
@@ -129,10 +129,10 @@ public class UserPrefs
 		{
 			if (PlayerPrefs.HasKey(key))
 			{
-				string se = PlayerPrefs.GetString(key);
-				SetString(key, se);
+				string plainVal = PlayerPrefs.GetString(key);
+				SetString(key, plainVal);
 				PlayerPrefs.DeleteKey(key);
-				return se;
+				return plainVal;
 			}
 		}
 		return String.Empty;
