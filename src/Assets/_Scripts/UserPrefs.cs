@@ -5,10 +5,6 @@ public class UserPrefs
 {
 	private const string encrypt = "PLACEHOLDER_PREFS_KEY";
 
-	public UserPrefs()
-	{
-	}
-
 	public static void SetInt(string key, int val)
 	{
 		PlayerPrefs.SetString(secKey(key), Security.secInt(val));
